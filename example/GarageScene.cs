@@ -1,0 +1,140 @@
+// Console host of the garage scene. It builds the scene as the scene file would, runs it on the
+// engine stand-in's clock and plays typed commands on it as the GUI kit's buttons and the map's
+// clicks would.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class GarageScene
+{
+	/// <summary>
+	/// How many elements each array field of the scene holds.
+	/// </summary>
+	private static readonly string[] ArraySizes = { "LoadOutItems:6", "equipText:4", "hiveLevels:3", "surfaceLevels:3" };
+
+	/// <summary>
+	/// The pictures of the loadout slots, by slot: vehicles, weapons, FPS specials, vehicle specials.
+	/// </summary>
+	private static readonly string[][] SlotPictures =
+	{
+		Enum.GetNames(typeof(EVehicle)),
+		Enum.GetNames(typeof(EWeapon)),
+		new[] { "Empty", "Ammo", "Bomb", "Medkit", "O2" },
+		new[] { "Empty", "Ammo", "Gas", "Missile", "HeatSeeker" }
+	};
+
+	/// <summary>
+	/// Builds the scene on a fresh clock, starting from the save at savePath (none if null), and
+	/// runs it for a second, so the garage has started and opened the map.
+	/// </summary>
+	public static GUIControllerGarage Build(string savePath)
+	{
+		SceneClock.Reset();
+		Application.quitting = false;
+		Application.loadedLevelName = null;
+		PlayerPrefs.Open(savePath);
+		GUIControllerGarage garage = new GameObject("Garage").AddComponent<GUIControllerGarage>();
+		Fill(garage);
+		for (int i = 0; i < garage.LoadOutItems.Length; i++)
+		{
+			ItemPictures slot = garage.LoadOutItems[i];
+			slot.slot = i;
+			slot.pictures = SlotPictures[Math.Min(i, 2) + (i >= 4 ? 1 : 0)].Select(p => new GameObject(slot.name + " " + p)).ToArray();
+		}
+		foreach (GameLevelNode node in garage.hiveLevels.Concat(garage.surfaceLevels))
+		{
+			node.levelToLoad = node.name;
+			node.SurvivalCallout.SetActive(false);
+			node.BossCallout.SetActive(false);
+			node.RegularCallout.SetActive(false);
+		}
+		// The prefab carries the label its message is shown on.
+		garage.onScreenMsgPrefab.gameObject.AddComponent<SpriteText>();
+		SceneClock.Advance(1);
+		return garage;
+	}
+
+	/// <summary>
+	/// Fills each empty public field of the behaviour with an object of its type named after the
+	/// field, and the fields of each behaviour made so in turn.
+	/// </summary>
+	private static void Fill(MonoBehaviour behaviour)
+	{
+		foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (field.GetValue(behaviour) != null) { continue; }
+			if (field.FieldType.IsArray)
+			{
+				string size = ArraySizes.FirstOrDefault(s => s.StartsWith(field.Name + ":"));
+				if (size == null) { continue; }
+				Array array = Array.CreateInstance(field.FieldType.GetElementType(), int.Parse(size.Split(':')[1]));
+				for (int i = 0; i < array.Length; i++) { array.SetValue(Make(field.FieldType.GetElementType(), field.Name + " " + (i + 1)), i); }
+				field.SetValue(behaviour, array);
+			}
+			else
+			{
+				field.SetValue(behaviour, Make(field.FieldType, field.Name));
+			}
+		}
+	}
+
+	private static object Make(Type type, string name)
+	{
+		if (type == typeof(GameObject)) { return new GameObject(name); }
+		if (typeof(Component).IsAssignableFrom(type))
+		{
+			Component component = new GameObject(name).AddComponent(type);
+			if (component is MonoBehaviour) { Fill((MonoBehaviour)component); }
+			return component;
+		}
+		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+		{
+			UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
+			asset.name = name;
+			return asset;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Plays one command: "wait SECONDS" runs the clock, "click hive|surface N" clicks a map node,
+	/// "slide music|sfx VALUE" moves an options slider, and anything else is a handler of the
+	/// garage with its optional argument, sent by name as a button sends it.
+	/// </summary>
+	public static void Play(GUIControllerGarage garage, string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 2);
+		string argument = words.Length > 1 ? words[1].Trim() : null;
+		switch (words[0])
+		{
+		case "":
+			break;
+		case "wait":
+			SceneClock.Advance(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
+			break;
+		case "click":
+			string[] node = argument.Split(' ');
+			GameLevelNode[] nodes = node[0] == "hive" ? garage.hiveLevels : garage.surfaceLevels;
+			nodes[int.Parse(node[1]) - 1].SendMessage("OnMouseUpAsButton");
+			break;
+		case "slide":
+			string[] slide = argument.Split(' ');
+			bool music = slide[0] == "music";
+			(music ? garage.sliderMusicVolume : garage.sliderSFXVolume).Value = float.Parse(slide[1], System.Globalization.CultureInfo.InvariantCulture);
+			garage.SendMessage(music ? "AdjustMusicVolume" : "AdjustSFXVolume");
+			break;
+		default:
+			garage.SendMessage(words[0], argument);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// True once the garage has quit or loaded another level.
+	/// </summary>
+	public static bool Ended
+	{
+		get { return Application.quitting || Application.loadedLevelName != null; }
+	}
+}

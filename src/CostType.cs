@@ -1,0 +1,8 @@
+/// <summary>
+/// The currency a price is paid in.
+/// </summary>
+public enum CostType
+{
+	CREDITS,
+	GEMS
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The difficulty of a level.
+/// </summary>
+public enum EDifficulty
+{
+	EASY
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The upgradeable stats of a vehicle.
+/// </summary>
+public enum EVehicleStat
+{
+	NONE,
+	WEAPONS,
+	ARMOR,
+	FUEL
+}
