@@ -923,12 +923,14 @@ public class GUIControllerGarage : MonoBehaviour {
 	
 	public int RandomCredit(int survivedDays)
 	{
-		return 999999999;
+		// From day plus 2, clamped to 1 to 17, times 10 up to 1010, the range the survival panel
+		// shows.
+		return UnityEngine.Random.Range(UnityEngine.Mathf.Clamp(survivedDays + 2, 1, 17) * 10, 1000 + 10 + 1);
 	}
 	
 	public int RandomGems ()
 	{
-		return 999999999;
+		return UnityEngine.Random.Range(1, 4);
 	}
 	
 	/// <summary>
@@ -1447,8 +1449,10 @@ public class GUIControllerGarage : MonoBehaviour {
 	private void InitializeSpecials()
 	{
 		// Rebuilds the slot codes and equipped counts from saved preferences; a missing key reads
-		// 0, an empty slot. Counts are incremented rather than assigned, so they are expected to
-		// start at zero.
+		// 0, an empty slot. The counts are static and outlive a reset or a reload of the scene,
+		// so they are zeroed before counting.
+		equippedAmmoCount = equippedBombCount = equippedGasCount = equippedMissileCount = 0;
+		equippedHeatSeekerCount = equippedMedkitCount = equippedO2Count = 0;
 		VehicleSpecials.x = PlayerPrefs.GetInt("Preferences:SpecialItemV:1");
 		VehicleSpecials.y = PlayerPrefs.GetInt("Preferences:SpecialItemV:2");
 		FPSSpecials.x = PlayerPrefs.GetInt ("Preferences:SpecialItemF:1");
@@ -2076,6 +2080,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Floating":
+		case "Floating fortress":
 			barSpeed.Value = 0.8f;
 			barArmor.Value = 0.9f;
 			barWeapon.Value = 1f;
@@ -2093,6 +2098,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Boss":
+		case "Boss Breaker":
 			barSpeed.Value = 0.7f;
 			barArmor.Value = 0.3f;
 			barWeapon.Value = 1f;
@@ -2109,6 +2115,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Frontal":
+		case "Frontal Assault":
 			barSpeed.Value = 0.8f;
 			barArmor.Value = 0.3f;
 			barWeapon.Value = 0.6f;
@@ -2141,6 +2148,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Pulsar":
+		case "Pulsar Carrier":
 			barSpeed.Value = 0.6f;
 			barArmor.Value = 0.8f;
 			barWeapon.Value = 1f;
@@ -2171,6 +2179,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Road warrior":
+		case "Road Warrior":
 			barSpeed.Value = 0.4f;
 			barArmor.Value = 0.3f;
 			barWeapon.Value = 0.7f;
@@ -2203,6 +2212,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "SpaceStinger":
+		case "Space stinger":
 			barSpeed.Value = 1f;
 			barArmor.Value = 1f;
 			barWeapon.Value = 1f;
@@ -2233,6 +2243,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "LightS":
+		case "Light speeder":
 			barSpeed.Value = 1f;
 			barArmor.Value = 0.3f;
 			barWeapon.Value = 0.9f;
@@ -2280,6 +2291,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			break;
 			
 		case "Off road":
+		case "Offroad":
 			barSpeed.Value = 0.3f;
 			barArmor.Value = 0.7f;
 			barWeapon.Value = 0.6f;
@@ -3410,11 +3422,11 @@ public class GUIControllerGarage : MonoBehaviour {
 			garageMedkit.SetActive(true);
 			break;
 
-		case "Missile":
+		case "Missile1":
 			garageMissile.SetActive(true);
 			break;
 
-		case "HeatSeeker":
+		case "Missile2":
 			garageHeatSeeker.SetActive(true);
 			break;
 
