@@ -35,7 +35,7 @@ public static class GarageScene
 		Application.loadedLevelName = null;
 		PlayerPrefs.Open(savePath);
 		GUIControllerGarage garage = new GameObject("Garage").AddComponent<GUIControllerGarage>();
-		Fill(garage);
+		Fill(garage, "");
 		for (int i = 0; i < garage.LoadOutItems.Length; i++)
 		{
 			ItemPictures slot = garage.LoadOutItems[i];
@@ -45,9 +45,6 @@ public static class GarageScene
 		foreach (GameLevelNode node in garage.hiveLevels.Concat(garage.surfaceLevels))
 		{
 			node.levelToLoad = node.name;
-			node.SurvivalCallout.SetActive(false);
-			node.BossCallout.SetActive(false);
-			node.RegularCallout.SetActive(false);
 		}
 		// The prefab carries the label its message is shown on.
 		garage.onScreenMsgPrefab.gameObject.AddComponent<SpriteText>();
@@ -57,9 +54,10 @@ public static class GarageScene
 
 	/// <summary>
 	/// Fills each empty public field of the behaviour with an object of its type named after the
-	/// field, and the fields of each behaviour made so in turn.
+	/// field after the prefix, and the fields of each behaviour made so in turn. A plain object of
+	/// a field, such as a model or a callout, starts hidden until the garage shows it.
 	/// </summary>
-	private static void Fill(MonoBehaviour behaviour)
+	private static void Fill(MonoBehaviour behaviour, string prefix)
 	{
 		foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
@@ -69,12 +67,14 @@ public static class GarageScene
 				string size = ArraySizes.FirstOrDefault(s => s.StartsWith(field.Name + ":"));
 				if (size == null) { continue; }
 				Array array = Array.CreateInstance(field.FieldType.GetElementType(), int.Parse(size.Split(':')[1]));
-				for (int i = 0; i < array.Length; i++) { array.SetValue(Make(field.FieldType.GetElementType(), field.Name + " " + (i + 1)), i); }
+				for (int i = 0; i < array.Length; i++) { array.SetValue(Make(field.FieldType.GetElementType(), prefix + field.Name + " " + (i + 1)), i); }
 				field.SetValue(behaviour, array);
 			}
 			else
 			{
-				field.SetValue(behaviour, Make(field.FieldType, field.Name));
+				object made = Make(field.FieldType, prefix + field.Name);
+				field.SetValue(behaviour, made);
+				if (made is GameObject) { ((GameObject)made).SetActive(false); }
 			}
 		}
 	}
@@ -85,7 +85,7 @@ public static class GarageScene
 		if (typeof(Component).IsAssignableFrom(type))
 		{
 			Component component = new GameObject(name).AddComponent(type);
-			if (component is MonoBehaviour) { Fill((MonoBehaviour)component); }
+			if (component is MonoBehaviour) { Fill((MonoBehaviour)component, name + " "); }
 			return component;
 		}
 		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
