@@ -13,15 +13,20 @@ public static class GarageScene
 	/// </summary>
 	private static readonly string[] ArraySizes = { "LoadOutItems:6", "equipText:4", "hiveLevels:3", "surfaceLevels:3" };
 
+	private static readonly string[] FPSSpecialPictures = { "Empty", "Ammo", "Bomb", "Medkit", "O2" };
+	private static readonly string[] VehicleSpecialPictures = { "Empty", "Ammo", "Gas", "Missile", "HeatSeeker" };
+
 	/// <summary>
-	/// The pictures of the loadout slots, by slot: vehicles, weapons, FPS specials, vehicle specials.
+	/// The pictures of each loadout slot: vehicles, weapons, two FPS specials, two vehicle specials.
 	/// </summary>
 	private static readonly string[][] SlotPictures =
 	{
 		Enum.GetNames(typeof(EVehicle)),
 		Enum.GetNames(typeof(EWeapon)),
-		new[] { "Empty", "Ammo", "Bomb", "Medkit", "O2" },
-		new[] { "Empty", "Ammo", "Gas", "Missile", "HeatSeeker" }
+		FPSSpecialPictures,
+		FPSSpecialPictures,
+		VehicleSpecialPictures,
+		VehicleSpecialPictures
 	};
 
 	/// <summary>
@@ -40,7 +45,7 @@ public static class GarageScene
 		{
 			ItemPictures slot = garage.LoadOutItems[i];
 			slot.slot = i;
-			slot.pictures = SlotPictures[Math.Min(i, 2) + (i >= 4 ? 1 : 0)].Select(p => new GameObject(slot.name + " " + p)).ToArray();
+			slot.pictures = SlotPictures[i].Select(p => new GameObject(slot.name + " " + p)).ToArray();
 		}
 		foreach (GameLevelNode node in garage.hiveLevels.Concat(garage.surfaceLevels))
 		{

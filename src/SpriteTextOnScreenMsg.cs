@@ -11,6 +11,7 @@ public class SpriteTextOnScreenMsg : MonoBehaviour
 	private Color endColor;
 	private float duration;
 	private Vector3 velocity;
+	private SpriteText label;
 
 	/// <summary>
 	/// Shows the text in the start colour, then moves it by velocity each second and fades it to
@@ -22,7 +23,7 @@ public class SpriteTextOnScreenMsg : MonoBehaviour
 		endColor = end;
 		duration = time;
 		velocity = moveVelocity;
-		SpriteText label = GetComponent<SpriteText>();
+		label = GetComponent<SpriteText>();
 		label.Color = start;
 		label.Text = text;
 		StartCoroutine("Fade");
@@ -30,7 +31,6 @@ public class SpriteTextOnScreenMsg : MonoBehaviour
 
 	private IEnumerator Fade()
 	{
-		SpriteText label = GetComponent<SpriteText>();
 		for (float elapsed = 0; elapsed < duration; elapsed += Time.deltaTime)
 		{
 			transform.position += velocity * Time.deltaTime;
