@@ -30,6 +30,27 @@ public static class GarageScene
 	};
 
 	/// <summary>
+	/// The garage's buttons, by the command each sends: the command, the panel of
+	/// vehicleStatsPanelManager it sits on (any if empty), then the garage's fields of the button
+	/// and of the section it sits in. A button sends nothing while disabled or hidden.
+	/// </summary>
+	private static readonly string[] Buttons =
+	{
+		"Unlock Vehicle||buttonUnlockVehicle|vehicleLockedMiddle",
+		"Unlock Weapon||weaponUnlockButton|WeaponLockedMiddle",
+		"EquipVehicle||equipVehicleButton",
+		"EquipWeapon||equipWeaponButton",
+		"ToUpgradeVehicleStat Weapons||buttonUpgradeWeapons",
+		"ToUpgradeVehicleStat Armor||buttonUpgradeArmor",
+		"ToUpgradeVehicleStat Fuel||buttonUpgradeFuel",
+		"ToUpgradeWeaponStat Ammo||buttonUpgradeAmmo",
+		"ToUpgradeWeaponStat Rate||buttonUpgradeFireRate",
+		"ToUpgradeWeaponStat Damage||buttonUpgradeDamage",
+		"EquipSpecial|FPSSpecialSelection Panel|equipFPSSpecialButton",
+		"EquipSpecial|VehicleSpecialSelection Panel|equipVSpecialButton"
+	};
+
+	/// <summary>
 	/// Builds the scene on a fresh clock, starting from the save at savePath (none if null), and
 	/// runs it for a second, so the garage has started and opened the map.
 	/// </summary>
@@ -130,9 +151,30 @@ public static class GarageScene
 			garage.SendMessage(music ? "AdjustMusicVolume" : "AdjustSFXVolume");
 			break;
 		default:
+			if (!Available(garage, argument == null ? words[0] : words[0] + " " + argument))
+			{
+				Console.Out.WriteLine("the button of " + line.Trim() + " is not available");
+				break;
+			}
 			garage.SendMessage(words[0], argument);
 			break;
 		}
+	}
+
+	/// <summary>
+	/// True unless a garage button sends the command and none that does is on its panel, shown
+	/// and enabled.
+	/// </summary>
+	private static bool Available(GUIControllerGarage garage, string command)
+	{
+		string[][] buttons = Buttons.Select(b => b.Split('|')).Where(b => b[0] == command).ToArray();
+		return buttons.Length == 0 || buttons.Any(b => (b[1] == "" || b[1] == garage.vehicleStatsPanelManager.CurrentPanel) && b.Skip(2).All(f => Shown(garage.GetType().GetField(f).GetValue(garage))));
+	}
+
+	private static bool Shown(object part)
+	{
+		UIButton button = part as UIButton;
+		return button != null ? button.controlIsEnabled && button.gameObject.activeSelf : ((GameObject)part).activeSelf;
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -60,9 +61,22 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void DisabledUnlockButtonSendsNothing()
+	{
+		string save = Path.GetTempFileName();
+		File.Delete(save);
+		GUIControllerGarage garage = GarageScene.Build(save);
+		string output = garage.Play("ToGarage", "ToEquipment Vehicle", "ToInspectVehicle Buzzard", "Unlock Vehicle");
+
+		Assert.EndsWith("the button of Unlock Vehicle is not available" + System.Environment.NewLine, output);
+		Assert.Equal(1000, PlayerPrefs.GetInt("UserStats:Wallet"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Vehicle:Buzzard unlocked."));
+	}
+
+	[Fact]
 	public void FreeAndGemVehiclesAreChargedInTheirOwnWay()
 	{
-		GUIControllerGarage garage = Scene.Start("Player:Level=12", "UserStats:Wallet=1000", "UserStats:Gems=12");
+		GUIControllerGarage garage = Scene.Start("MissionSuccess=3", "Player:Level=12", "UserStats:Wallet=1000", "UserStats:Gems=12");
 		garage.Play("ToGarage", "ToEquipment Vehicle", "ToInspectVehicle Spacer");
 		Assert.Equal(" All requirements met.", garage.textVehicleUnlockCost.Text);
 		garage.Play("Unlock Vehicle");
@@ -98,11 +112,11 @@ public class GarageTests
 		garage.Play("ToGarage", "ToEquipment Vehicle");
 		Assert.Equal("N/A", garage.buttonUpgradeArmor.Text);
 		Assert.False(garage.buttonUpgradeArmor.controlIsEnabled);
-		Assert.Equal("", garage.Play("ToUpgradeVehicleStat Armor"));
+		Assert.Contains("is not available", garage.Play("ToUpgradeVehicleStat Armor"));
 
 		garage.Play("ToEquipment Weapon");
 		Assert.Equal("N/A", garage.buttonUpgradeDamage.Text);
-		Assert.Equal("", garage.Play("ToUpgradeWeaponStat Damage"));
+		Assert.Contains("is not available", garage.Play("ToUpgradeWeaponStat Damage"));
 		Assert.Equal(4, PlayerPrefs.GetInt("Stat:Hovercraft:Armor"));
 		Assert.Equal(5000, PlayerPrefs.GetInt("UserStats:Wallet"));
 	}
