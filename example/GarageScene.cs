@@ -151,9 +151,10 @@ public static class GarageScene
 			garage.SendMessage(music ? "AdjustMusicVolume" : "AdjustSFXVolume");
 			break;
 		default:
-			if (!Available(garage, argument == null ? words[0] : words[0] + " " + argument))
+			string command = argument == null ? words[0] : words[0] + " " + argument;
+			if (!Available(garage, command))
 			{
-				Console.Out.WriteLine("the button of " + line.Trim() + " is not available");
+				Console.Out.WriteLine("the button of " + command + " is not available");
 				break;
 			}
 			garage.SendMessage(words[0], argument);

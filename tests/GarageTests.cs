@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -63,9 +62,7 @@ public class GarageTests
 	[Fact]
 	public void DisabledUnlockButtonSendsNothing()
 	{
-		string save = Path.GetTempFileName();
-		File.Delete(save);
-		GUIControllerGarage garage = GarageScene.Build(save);
+		GUIControllerGarage garage = Scene.Start();
 		string output = garage.Play("ToGarage", "ToEquipment Vehicle", "ToInspectVehicle Buzzard", "Unlock Vehicle");
 
 		Assert.EndsWith("the button of Unlock Vehicle is not available" + System.Environment.NewLine, output);
