@@ -68,9 +68,12 @@ public static class GarageScene
 			slot.slot = i;
 			slot.pictures = SlotPictures[i].Select(p => new GameObject(slot.name + " " + p)).ToArray();
 		}
+		// Each node stands at its own place on the map, two units apart.
+		int place = 0;
 		foreach (GameLevelNode node in garage.hiveLevels.Concat(garage.surfaceLevels))
 		{
 			node.levelToLoad = node.name;
+			node.transform.position = new Vector3(2 * place++, 0, 0);
 		}
 		// The prefab carries the label its message is shown on.
 		garage.onScreenMsgPrefab.gameObject.AddComponent<SpriteText>();

@@ -950,7 +950,7 @@ public class GUIControllerGarage : MonoBehaviour {
 		MapCameraLookAtPoint = Vector3.zero;
 
 		
-		// Counts the mission slots added; it becomes the divisor for the look point.
+		// Counts the missions activated; it becomes the divisor for the look point.
 		int numCyclable = 0;
 		
 		// Random.Range with int bounds excludes the upper bound, so the index always falls inside
@@ -1024,6 +1024,7 @@ public class GUIControllerGarage : MonoBehaviour {
 					this.hiveLevels[random3].RegularCallout.SetActive(true);
 					this.hiveLevels[random3].ActivateMission(MissionType.REGULAR_HIVE, RandomCredit(dayCount), RandomGems());
 					MapCameraLookAtPoint += this.hiveLevels[random3].transform.position;
+					numCyclable++;
 				}
 			}
 			else 
@@ -1032,8 +1033,8 @@ public class GUIControllerGarage : MonoBehaviour {
 				this.hiveLevels[random3].RegularCallout.SetActive(true);
 				this.hiveLevels[random3].ActivateMission(MissionType.REGULAR_HIVE, RandomCredit(dayCount), RandomGems());
 				MapCameraLookAtPoint += this.hiveLevels[random3].transform.position;
+				numCyclable++;
 			}
-			numCyclable++;
 			
 			// The defend node is re-rolled until it differs from the surface survival node.
 			int random5 = UnityEngine.Random.Range (0, this.surfaceLevels.Length);
@@ -1052,6 +1053,7 @@ public class GUIControllerGarage : MonoBehaviour {
 					this.surfaceLevels[random5].RegularCallout.SetActive(true);
 					this.surfaceLevels[random5].ActivateMission(MissionType.REGULAR_SURFACE, RandomCredit(dayCount), RandomGems());
 					MapCameraLookAtPoint += this.surfaceLevels[random5].transform.position;
+					numCyclable++;
 				}
 			}
 			else
@@ -1060,8 +1062,8 @@ public class GUIControllerGarage : MonoBehaviour {
 				this.surfaceLevels[random5].RegularCallout.SetActive(true);
 				this.surfaceLevels[random5].ActivateMission(MissionType.REGULAR_SURFACE, RandomCredit(dayCount), RandomGems());
 				MapCameraLookAtPoint += this.surfaceLevels[random5].transform.position;
+				numCyclable++;
 			}
-			numCyclable++;
 		}
 		
 		

@@ -60,6 +60,8 @@ public class StartTests
 		Assert.Equal(survival + regular + boss, nodes.Count(n => n.CanSelect));
 		Assert.Equal(1, Scene.Shown(garage.hiveLevels, n => n.SurvivalCallout));
 		Assert.True(GUIControllerGarage.MapCameraPointReady);
+		Vector3 sum = nodes.Where(n => n.CanSelect).Aggregate(Vector3.zero, (s, n) => s + n.transform.position);
+		Assert.Equal((sum / (survival + regular + boss)).x, GUIControllerGarage.MapCameraLookAtPoint.x, 3);
 	}
 
 	[Fact]
