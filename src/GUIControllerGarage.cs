@@ -2859,6 +2859,8 @@ public class GUIControllerGarage : MonoBehaviour {
 		{
 			// The first look at a special creates its key with 0 so later reads find it.
 			PlayerPrefs.SetInt("Special:" + SpecialSelectedID + " purchased.", 0);
+			specialFPSCost.Text = "You currently have 0";
+			specialVCost.Text = "You currently have 0";
 		}
 
 		// The description follows the slot code; in the FPS panel 1 is ammo, 2 bomb, 3 medkit and
@@ -3008,14 +3010,14 @@ public class GUIControllerGarage : MonoBehaviour {
 			{
 				if(equippedHeatSeekerCount >= PlayerPrefs.GetInt ("Special:" + SpecialSelectedID + " purchased."))
 				{
-					equipFPSSpecialButton.spriteText.Color = colorTextInactive;
-					equipFPSSpecialButton.Text = "Buy more";
+					equipVSpecialButton.spriteText.Color = colorTextInactive;
+					equipVSpecialButton.Text = "Buy more";
 					equipVSpecialButton.gameObject.SetActive(false);
 				}
 				else
 				{
-					equipFPSSpecialButton.spriteText.Color = colorTextActive;
-					equipFPSSpecialButton.Text = "Equip";
+					equipVSpecialButton.spriteText.Color = colorTextActive;
+					equipVSpecialButton.Text = "Equip";
 					equipVSpecialButton.gameObject.SetActive(true);
 				}
 			}
@@ -3203,19 +3205,19 @@ public class GUIControllerGarage : MonoBehaviour {
 			else
 			{
 				armorLevel = PlayerPrefs.GetInt("Stat:" + vehicleSelected + ":Armor");
+			}
 			
-				if ((armorLevel + 1) >= vehicle.armorLevel.Length)
-				{
-					this.textVehicleArmorUpgrade.Text = "Maxed at " + vehicle.armorLevel[armorLevel] + " hit points.";
-				}
-				else
-				{
-					this.textVehicleArmorUpgrade.Text = vehicle.armorLevel[armorLevel] + "  hit points >>> " + vehicle.armorLevel[(armorLevel + 1)] + ".";
-				}
-				if (armorLevel < vehicle.armorLevel.Length)
-				{
-					maxed = true;
-				}
+			if ((armorLevel + 1) >= vehicle.armorLevel.Length)
+			{
+				this.textVehicleArmorUpgrade.Text = "Maxed at " + vehicle.armorLevel[armorLevel] + " hit points.";
+			}
+			else
+			{
+				this.textVehicleArmorUpgrade.Text = vehicle.armorLevel[armorLevel] + "  hit points >>> " + vehicle.armorLevel[(armorLevel + 1)] + ".";
+			}
+			if (armorLevel < vehicle.armorLevel.Length)
+			{
+				maxed = true;
 			}
 			
 			if (!PlayerPrefs.HasKey("Stat:" + vehicleSelected + ":Fuel"))
@@ -3227,19 +3229,19 @@ public class GUIControllerGarage : MonoBehaviour {
 			else
 			{
 				fuelLevel = PlayerPrefs.GetInt("Stat:" + vehicleSelected + ":Fuel");
+			}
 			
-				if ((fuelLevel + 1) >= vehicle.fuelLevel.Length)
-				{
-					this.textVehicleFuelUpgrade.Text = "Maxed at " + vehicle.fuelLevel[fuelLevel] + " liters.";
-				}
-				else
-				{
-					this.textVehicleFuelUpgrade.Text = vehicle.fuelLevel[fuelLevel] + "  liters >>> " + vehicle.fuelLevel[(fuelLevel + 1)] + " liters.";
-				}
-				if (fuelLevel < vehicle.fuelLevel.Length)
-				{
-					maxed = true;
-				}
+			if ((fuelLevel + 1) >= vehicle.fuelLevel.Length)
+			{
+				this.textVehicleFuelUpgrade.Text = "Maxed at " + vehicle.fuelLevel[fuelLevel] + " liters.";
+			}
+			else
+			{
+				this.textVehicleFuelUpgrade.Text = vehicle.fuelLevel[fuelLevel] + "  liters >>> " + vehicle.fuelLevel[(fuelLevel + 1)] + " liters.";
+			}
+			if (fuelLevel < vehicle.fuelLevel.Length)
+			{
+				maxed = true;
 			}
 			
 			// set lock/unlock and middle text section, depending on whether the item is owned yet
@@ -3648,9 +3650,10 @@ public class GUIControllerGarage : MonoBehaviour {
 	private void BringInVehicleUpgradePanel (bool onlyResetValues = false) 
 	{
 		// Prices each upgrade from the vehicle's prices table scaled per stat (weapons 1.3, armor
-		// 1.55, fuel 1.75), rounded, and colours it against the balance in the vehicle's currency.
+		// 1.55, fuel 1.75), rounded, and colours it against the credit wallet it is charged from.
 		// It then sets the unlock line from the day and level gates that ToInspectVehicle stored.
 		int price = 0;
+		int wallet = PlayerPrefs.GetInt("UserStats:Wallet", 0);
 		string selectedVehicleID = GetVehicleID(VehicleSelected);
 	
 		//Stupid cast because you did it wrong.
@@ -3659,7 +3662,7 @@ public class GUIControllerGarage : MonoBehaviour {
 		if (this.costType == CostType.CREDITS)
 		{
 			// costType comes from the last ToInspectVehicle call and picks the credit or gem
-			// balance.
+			// balance for the unlock line.
 			this.currency = PlayerPrefs.GetInt("UserStats:Wallet", 0);
 		}
 		else
@@ -3681,7 +3684,7 @@ public class GUIControllerGarage : MonoBehaviour {
             	price = vehicle.prices[weaponLevel];
 				price = UnityEngine.Mathf.RoundToInt(price * 1.3f);
 
-				if (this.currency < price)
+				if (wallet < price)
 				{
 					this.buttonUpgradeWeapons.spriteText.Color = this.colorTextInactive;
 				}
@@ -3707,7 +3710,7 @@ public class GUIControllerGarage : MonoBehaviour {
             	price = vehicle.prices[armorLevel];
 				// For example a base price of 100 becomes 155.
 				price = UnityEngine.Mathf.RoundToInt(price * 1.55f);
-				if (this.currency < price)
+				if (wallet < price)
 				{
 					this.buttonUpgradeArmor.spriteText.Color = this.colorTextInactive;
 				}
@@ -3732,7 +3735,7 @@ public class GUIControllerGarage : MonoBehaviour {
             	price = vehicle.prices[fuelLevel];
 				// For example a base price of 100 becomes 175.
 				price = UnityEngine.Mathf.RoundToInt(price * 1.75f);
-				if (this.currency < price)
+				if (wallet < price)
 				{
 					this.buttonUpgradeFuel.spriteText.Color = this.colorTextInactive;
 				}
@@ -3765,6 +3768,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			// 10) on day 7 shows Reach day 10 and disables the button.
 			if (vehicle.unlockPrice == 0 && this.unlockDay <= PlayerPrefs.GetInt("MissionSuccess") && this.unlockLevel <= PlayerPrefs.GetInt("Player:Level"))
 			{
+				this.buttonUnlockVehicle.controlIsEnabled = true;
 				this.buttonUnlockVehicle.spriteText.Color = this.colorTextActive;
 				this.textVehicleUnlockCost.Color = this.colorTextActive;
 				this.textVehicleUnlockCost.Text = " All requirements met.";
