@@ -1881,7 +1881,6 @@ public class GUIControllerGarage : MonoBehaviour {
 		// The name is stored first because ActivateSpecial and PopulateSpecials key models and
 		// purchase counts on this string.
 		specialselected = special;
-		ESpecial nextSpecial;
 		// The model only changes when the special differs from the current one, while the stats
 		// refresh every time; an unknown name changes nothing but still refreshes.
 		switch (special)
@@ -1889,62 +1888,55 @@ public class GUIControllerGarage : MonoBehaviour {
 		case "Ammo":
 			if (this.SpecialSelected != ESpecial.AMMO)
 			{
-				nextSpecial = ESpecial.AMMO;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.AMMO;
+				ActivateSpecial(ESpecial.AMMO);
 			}
 			break;
 			
 		case "Bomb":
 			if (this.SpecialSelected != ESpecial.BOMB)
 			{
-				nextSpecial = ESpecial.BOMB;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.BOMB;
+				ActivateSpecial(ESpecial.BOMB);
 			}
 			break;
 			
 		case "Gas":
 			if (this.SpecialSelected != ESpecial.GAS)
 			{
-				nextSpecial = ESpecial.GAS;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.GAS;
+				ActivateSpecial(ESpecial.GAS);
 			}
 			break;
 			
 		case "Medkit":
 			if (this.SpecialSelected != ESpecial.MEDKIT)
 			{
-				nextSpecial = ESpecial.MEDKIT;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.MEDKIT;
+				ActivateSpecial(ESpecial.MEDKIT);
 			}
 			break;
 			
 		case "Missile1":
 			if (this.SpecialSelected != ESpecial.MISSILE1)
 			{
-				nextSpecial = ESpecial.MISSILE1;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.MISSILE1;
+				ActivateSpecial(ESpecial.MISSILE1);
 			}
 			break;
 			
 		case "Missile2":
 			if (this.SpecialSelected != ESpecial.MISSILE2)
 			{
-				nextSpecial = ESpecial.MISSILE2;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.MISSILE2;
+				ActivateSpecial(ESpecial.MISSILE2);
 			}
 			break;
 		case "O2":
 			if (this.SpecialSelected != ESpecial.O2)
 			{
-				nextSpecial = ESpecial.O2;
-				SpecialSelected = nextSpecial;
-				ActivateSpecial(nextSpecial);
+				SpecialSelected = ESpecial.O2;
+				ActivateSpecial(ESpecial.O2);
 			}
 			break;
 			
@@ -1966,14 +1958,12 @@ public class GUIControllerGarage : MonoBehaviour {
 	{
 		// Shows the model only when the weapon differs from WeaponSelected, which ActivateWeapon
 		// then updates; the display name and stats refresh every time.
-		EWeapon nextWeapon;
 		switch (weapon)
 		{
 			case "Assault1":
 				if (WeaponSelected != EWeapon.ASSAULT1)
 				{
-					nextWeapon = EWeapon.ASSAULT1;
-					ActivateWeapon(nextWeapon);
+					ActivateWeapon(EWeapon.ASSAULT1);
 				}
 				textWeaponName.Text = "T24 Assault Rifle";
 				break;
@@ -1981,8 +1971,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			case "Assault2":
 				if (WeaponSelected != EWeapon.ASSAULT2)
 				{
-					nextWeapon = EWeapon.ASSAULT2;
-					ActivateWeapon(nextWeapon);
+					ActivateWeapon(EWeapon.ASSAULT2);
 				}
 				textWeaponName.Text = "M60 Assault Shotgun";
 				break;
@@ -1990,8 +1979,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			case "SMG":
 				if (WeaponSelected != EWeapon.SMG)
 				{
-					nextWeapon = EWeapon.SMG;
-					ActivateWeapon(nextWeapon);
+					ActivateWeapon(EWeapon.SMG);
 				}
 				textWeaponName.Text = "SMG 2600";
 				break;
@@ -1999,8 +1987,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			case "Pistol":
 				if (WeaponSelected != EWeapon.PISTOL)
 				{
-					nextWeapon = EWeapon.PISTOL;
-					ActivateWeapon(nextWeapon);
+					ActivateWeapon(EWeapon.PISTOL);
 				}
 				textWeaponName.Text = "MK 10 Pistol";
 				break;
@@ -2029,7 +2016,6 @@ public class GUIControllerGarage : MonoBehaviour {
 		// read by BringInVehicleUpgradePanel.
 		this.unlockDay = 0;
 		this.unlockLevel = 0;
-		EVehicle nextVehicle;
 		switch (vehicle)
 		{
 		case "GAV":
@@ -2042,8 +2028,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.GAV)
 			{
-				nextVehicle = EVehicle.GAV;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.GAV);
 			}
 			break;
 			
@@ -2060,8 +2045,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 3;
 			if (VehicleSelected != EVehicle.HOVERCRAFT)
 			{
-				nextVehicle = EVehicle.HOVERCRAFT;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.HOVERCRAFT);
 			}
 			break;
 			
@@ -2076,8 +2060,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 2;
 			if (VehicleSelected != EVehicle.BUZZARD)
 			{
-				nextVehicle = EVehicle.BUZZARD;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.BUZZARD);
 			}
 			break;
 			
@@ -2094,8 +2077,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.GEMS;
 			if (VehicleSelected != EVehicle.FLOATING_FORTRESS)
 			{
-				nextVehicle = EVehicle.FLOATING_FORTRESS;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.FLOATING_FORTRESS);
 			}
 			break;
 			
@@ -2111,8 +2093,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 7;
 			if (VehicleSelected != EVehicle.BOSS_BREAKER)
 			{
-				nextVehicle = EVehicle.BOSS_BREAKER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.BOSS_BREAKER);
 			}
 			break;
 			
@@ -2129,8 +2110,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockLevel = 4;
 			if (VehicleSelected != EVehicle.FRONTAL_ASSAULT)
 			{
-				nextVehicle = EVehicle.FRONTAL_ASSAULT;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.FRONTAL_ASSAULT);
 			}
 			break;
 			
@@ -2144,8 +2124,7 @@ public class GUIControllerGarage : MonoBehaviour {
             this.costType = CostType.GEMS;
 			if (VehicleSelected != EVehicle.GATOR)
 			{
-				nextVehicle = EVehicle.GATOR;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.GATOR);
 			}
 			break;
 			
@@ -2160,8 +2139,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.PULSAR_CARRIER)
 			{
-				nextVehicle = EVehicle.PULSAR_CARRIER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.PULSAR_CARRIER);
 			}
 			break;
 			
@@ -2175,8 +2153,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.RAIDER)
 			{
-				nextVehicle = EVehicle.RAIDER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.RAIDER);
 			}
 			break;
 			
@@ -2191,8 +2168,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.ROAD_WARRIOR)
 			{
-				nextVehicle = EVehicle.ROAD_WARRIOR;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.ROAD_WARRIOR);
 			}
 			break;
 			
@@ -2208,8 +2184,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockLevel = 12;
 			if (VehicleSelected != EVehicle.SPACER)
 			{
-				nextVehicle = EVehicle.SPACER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.SPACER);
 			}
 			break;
 			
@@ -2224,8 +2199,7 @@ public class GUIControllerGarage : MonoBehaviour {
             this.costType = CostType.GEMS;
 			if (VehicleSelected != EVehicle.SPACE_STINGER)
 			{
-				nextVehicle = EVehicle.SPACE_STINGER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.SPACE_STINGER);
 			}
 			break;
 			
@@ -2239,8 +2213,7 @@ public class GUIControllerGarage : MonoBehaviour {
             this.costType = CostType.GEMS;
 			if (VehicleSelected != EVehicle.TORTOISE)
 			{
-				nextVehicle = EVehicle.TORTOISE;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.TORTOISE);
 			}
 			break;
 			
@@ -2255,8 +2228,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.LIGHT_SPEEDER)
 			{
-				nextVehicle = EVehicle.LIGHT_SPEEDER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.LIGHT_SPEEDER);
 			}
 			break;
 			
@@ -2271,8 +2243,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockLevel = 8;
 			if (VehicleSelected != EVehicle.MERCURY)
 			{
-				nextVehicle = EVehicle.MERCURY;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.MERCURY);
 			}
 			break;
 			
@@ -2287,8 +2258,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 10;
 			if (VehicleSelected != EVehicle.NEEDLE)
 			{
-				nextVehicle = EVehicle.NEEDLE;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.NEEDLE);
 			}
 			break;
 			
@@ -2306,8 +2276,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.GEMS;
 			if (VehicleSelected != EVehicle.OFFROAD)
 			{
-				nextVehicle = EVehicle.OFFROAD;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.OFFROAD);
 			}
 			break;
 			
@@ -2321,8 +2290,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.costType = CostType.CREDITS;
 			if (VehicleSelected != EVehicle.SEEKER)
 			{
-				nextVehicle = EVehicle.SEEKER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.SEEKER);
 			}
 			break;
 			
@@ -2338,8 +2306,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 6;
 			if (VehicleSelected != EVehicle.SPIKER)
 			{
-				nextVehicle = EVehicle.SPIKER;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.SPIKER);
 			}
 			break;
 
@@ -2355,8 +2322,7 @@ public class GUIControllerGarage : MonoBehaviour {
 			this.unlockDay = 16;
 			if (VehicleSelected != EVehicle.WARRIOR)
 			{
-				nextVehicle = EVehicle.WARRIOR;
-				ActivateVehicle(nextVehicle);
+				ActivateVehicle(EVehicle.WARRIOR);
 			}
 			break;
 			
