@@ -943,7 +943,7 @@ public class GUIControllerGarage : MonoBehaviour {
 		// defend, each on a node other than its survival node, except that even days pick only one
 		// of the two by coin flip. Each activated node's position is added to
 		// MapCameraLookAtPoint, and the sum is divided by numCyclable at the end.
-		int dayCount = (PlayerPrefs.GetInt("MissionSuccess"));
+		int dayCount = PlayerPrefs.GetInt("MissionSuccess");
 
 		// The field is static and keeps the previous visit's total, so it is zeroed before
 		// summing.
@@ -1237,7 +1237,7 @@ public class GUIControllerGarage : MonoBehaviour {
 
 		// shootingRate holds the time between shots; PopulateWeaponStats shows 1 divided by it as
 		// shots per second.
-		EquippedWeaponFireRate = Player.shootingRate[PlayerPrefs.GetInt("Weapon:" + WeaponID + ":" + "Rate")];
+		EquippedWeaponFireRate = Player.shootingRate[PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Rate")];
 		EquippedWeaponClipCount = Player.numClips[PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Ammo")];
 		EquippedWeaponDamage = Player.shootingDamage[PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Damage")];
 		print ("FireRate = " + EquippedWeaponFireRate);
@@ -2891,7 +2891,6 @@ public class GUIControllerGarage : MonoBehaviour {
 				{
 					equipFPSSpecialButton.spriteText.Color = colorTextActive;
 					equipFPSSpecialButton.Text = "Equip";
-					equipFPSSpecialButton.Text = "Equip";
 					equipFPSSpecialButton.gameObject.SetActive(true);
 				}
 			}
@@ -3234,7 +3233,7 @@ public class GUIControllerGarage : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Ases EWeapon to string required for storage and API calls
+	/// Converts EWeapon to the string required for storage and API calls
 	/// </summary>
 	/// <param name='eWeapon'>
 	/// Original enum value
@@ -3268,7 +3267,7 @@ public class GUIControllerGarage : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Ases EVehicle to string required for storage and API calls
+	/// Converts EVehicle to the string required for storage and API calls
 	/// </summary>
 	/// <param name='eVehicle'>
 	/// Original enum value
@@ -4186,7 +4185,7 @@ public class GUIControllerGarage : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Ases a string to EVehicleStat
+	/// Converts a string to EVehicleStat
 	/// </summary>
 	/// <returns>
 	/// The EVehicleStat.
@@ -4306,7 +4305,7 @@ public class GUIControllerGarage : MonoBehaviour {
 		PlayerStats Player = MissionGlobals.GetPlayerInfo(WeaponID);
 		
 		PlayerPrefs.SetInt ("Preferences:EquippedWeapon", (int)WeaponSelected);
-		int ratepointer = PlayerPrefs.GetInt("Weapon:" + WeaponID + ":" + "Rate");
+		int ratepointer = PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Rate");
 		int ammopointer = PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Ammo");
 		int damagepointer = PlayerPrefs.GetInt("Weapon:" + WeaponID + ":Damage");
 		EquippedWeaponFireRate = Player.shootingRate[ratepointer];
@@ -4522,7 +4521,7 @@ public class GUIControllerGarage : MonoBehaviour {
 		// characters wait 0.01 seconds each.
 		this.textFreeVehicleDescription.Text = string.Empty;
 
-		float length = (float)(messageText.Length);
+		float length = messageText.Length;
 		float waitTime = 1.0f / length;
 
 		for(int i = 0; i <= messageText.Length; i++)
